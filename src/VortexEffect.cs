@@ -1,0 +1,20 @@
+using UnityEngine;
+
+// Twirls the image at the center.
+
+[ExecuteInEditMode]
+[AddComponentMenu("Image Effects/Vortex")]
+public class VortexEffect : ImageEffectBase
+{
+    public Vector2 radius = new Vector2(0.4f, 0.4f);
+    public float angle = 50;
+    public Vector2 center = new Vector2(0.5f, 0.5f);
+   
+    // Called by camera to apply image effect
+    void OnRenderImage (RenderTexture source, RenderTexture destination)
+    {
+        // Same call as TwirlEffect; only the assigned material and the larger 0.4 default radius
+        // differ.
+        ImageEffects.RenderDistortion(material, source, destination, angle, center, radius);
+    }
+}
