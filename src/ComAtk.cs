@@ -38,6 +38,7 @@ public class ComAtk : MonoBehaviour {
 		{
 			ReSettimer=60;
 			timerx = -1;
+			ComEnd = true;
 			ComAtkA.SendMessage("levelAtk",1);
 			Invoke("TimeOver",ReSettimer);
 
