@@ -48,12 +48,11 @@ static class Program
         Play(1.1f);
         Say("portal: fade alpha back to {0:F2}", Alpha(player.potalloadingOBJ));
 
-        GameObject button = GameObject.Find("switch");
-        Enter(player.gameObject, button);
+        Enter(player.gameObject, GameObject.Find("switch"));
         Play(1);
-        Say("switch: bar at {0:F2}", button.GetComponent<ComAtk>().loadingG.transform.localScale.x);
+        Say("switch: bar at {0:F2}", GameObject.Find("loadingG").transform.localScale.x);
         Play(1.1f);
-        Say("switch: doors at {0} and {1}, bar at {2:F2}", GameObject.Find("door1").transform.position, GameObject.Find("door2").transform.position, button.GetComponent<ComAtk>().loadingG.transform.localScale.x);
+        Say("switch: doors at {0} and {1}, bar at {2:F2}", GameObject.Find("door1").transform.position, GameObject.Find("door2").transform.position, GameObject.Find("loadingG").transform.localScale.x);
 
         GameObject monster = GameObject.Find("monster");
         Enter(player.CamL, monster);
@@ -65,6 +64,7 @@ static class Program
         Say("lobby again: {0} ads built, timeStr {1:F1}", AdNetworkClient.created.Count - ads, PlayerPrefs.GetFloat("timeStr"));
         Enter(player.CamL, GameObject.Find("Ready"));
         Play(1.1f);
+        // level01 has loaded; its scripts wake in the next frame, before the player walks on.
         Play(1);
         Enter(player.CamL, GameObject.Find("movePlayer"));
         Play(2.2f);

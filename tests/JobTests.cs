@@ -286,7 +286,7 @@ public class JobTests
         Assert.Same(script.MosSound, m.audio.lastClip);
         Run(Frame);
         float toPlayer = (float)(Math.Atan2(-m.transform.position.x, -m.transform.position.z) * 180 / Math.PI);
-        Assert.Equal((toPlayer + 360) % 360, yaw(), 1);
+        Assert.Equal((toPlayer + 360) % 360, yaw(), 0.5);
         Run(2.8f);
         Assert.True(cenn.transform.localScale.x > 1.2f);
         Run(0.3f);

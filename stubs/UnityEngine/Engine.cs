@@ -40,9 +40,10 @@ namespace UnityEngine
             Each(awake, "Update");
             foreach (GameObject o in objects)
             {
-                if (o.rigidbody != null)
+                Rigidbody body = o.rigidbody;
+                if (body != null)
                 {
-                    o.transform.position += o.rigidbody.velocity * deltaTime;
+                    o.transform.position += body.velocity * deltaTime;
                 }
             }
             Pending due;
