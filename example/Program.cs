@@ -36,13 +36,15 @@ static class Program
         Engine.Touch("OnTriggerExit", player.gameObject, down);
         Play(1);
         Say("out of M_down: cameras at {0} and {1}, timeStr saved {2:F1}", player.CamL.transform.position, player.CamR.transform.position, PlayerPrefs.GetFloat("timeStr"));
-        Say("floating UI at {0}, heading {1:F0} deg", GameObject.Find("moveui").transform.position, GameObject.Find("moveui").transform.eulerAngles.y);
+        Transform ui = GameObject.Find("moveui").transform;
+        Say("floating UI at {0}, heading {1:F0} deg", ui.position, ui.eulerAngles.y);
         Say("monster at {0}, monster1 at {1}", GameObject.Find("monster").transform.position, GameObject.Find("monster1").transform.position);
         Say("Camera_left image drawn by{0}; CamR image drawn by{1}", Drawn(player.CamL), Drawn(player.CamR));
 
-        Enter(player.CamL, GameObject.Find("movePlayer"));
+        GameObject portal = GameObject.Find("movePlayer");
+        Enter(player.CamL, portal);
         Play(0.9f);
-        Say("portal: {0} played, fade alpha {1:F2}", GameObject.Find("movePlayer").audio.lastClip.name, Alpha(player.potalloadingOBJ));
+        Say("portal: {0} played, fade alpha {1:F2}", portal.audio.lastClip.name, Alpha(player.potalloadingOBJ));
         Play(0.2f);
         Say("portal: body teleported to {0}", player.transform.position);
         Play(1.1f);
