@@ -199,7 +199,10 @@ static class Program
         {
             dynamic script = new GameObject(type.Name, typeof(Collider), typeof(Rigidbody), typeof(AudioSource)).AddComponent(type);
             script.cenn = new GameObject("cenn");
-            script.CAni = new GameObject("CAni", typeof(Animator)).GetComponent<Animator>();
+            Animator animator = new GameObject("CAni", typeof(Animator)).GetComponent<Animator>();
+            animator.transitions["idru"] = "run";
+            animator.transitions["ruid"] = "idle";
+            script.CAni = animator;
             script.MosSound = Clip("MosSound");
         }
 

@@ -137,11 +137,12 @@ public class Body : MonoBehaviour
             rigidbody.velocity = rigidbody.velocity * 0.01f;
         }
         // Fade-out after the teleport: alpha falls from 1 to 0 as potalTimer goes from 3 to 2. The
-        // timer then rests just under 2, where neither branch runs.
+        // timer then rests just under 2, where neither branch runs. The interstitial is tried on
+        // the first frame only, while potalTimer is still the 3 that potalG set.
         if(potalTimer >= 2f)
         {
             int r = Random.Range(0, 100);
-            if (r < 50 && timeStr <= 0f && interstitial != null)
+            if (potalTimer == 3f && r < 50 && timeStr <= 0f && interstitial != null)
             {
                 interstitial.Show();
             }

@@ -94,7 +94,7 @@ public class monster : MonoBehaviour {
 					cennZ = 0;
 					cenn.transform.position = new Vector3(transform.position.x, transform.position.y+1.5f, transform.position.z);
 				}
-				if(CAni.name!="run")
+				if(!CAni.GetCurrentAnimatorStateInfo(0).IsName("run"))
 				{
 					CAni.SetTrigger("idru");
 				}
@@ -112,7 +112,7 @@ public class monster : MonoBehaviour {
 				cennZ+=Time.deltaTime;
 				transform.Rotate(Vector3.up * Time.deltaTime * rightleft*40 * totalSpeed);
 				cenn.transform.position += transform.forward * Time.deltaTime * 2.5f;
-				if(CAni.name!="idle")
+				if(!CAni.GetCurrentAnimatorStateInfo(0).IsName("idle"))
 				{
 					CAni.SetTrigger("ruid");
 				}
@@ -177,7 +177,7 @@ public class monster : MonoBehaviour {
 		}
 		if(ccFire==4)//==================================ccFire Dive감지(트리거에 들어오면...)
 		{
-			if(CAni.name!="run")
+			if(!CAni.GetCurrentAnimatorStateInfo(0).IsName("run"))
 			{
 				CAni.SetTrigger("idru");
 			}

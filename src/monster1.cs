@@ -90,7 +90,7 @@ public class monster1 : MonoBehaviour {
 					cenn.transform.position = new Vector3 (transform.position.x, transform.position.y+0.8f, transform.position.z); 
 				}
 				//캐릭터의 애니메이션
-				if(CAni.name !="run"){
+				if(!CAni.GetCurrentAnimatorStateInfo(0).IsName("run")){
 					CAni.SetTrigger("idru");
 				}				
 				allResetTimer=0;						
@@ -106,7 +106,7 @@ public class monster1 : MonoBehaviour {
 			transform.Rotate (Vector3.up * Time.deltaTime * rightleft * 60*totalSpeed);
 			cenn.transform.position += transform.forward * Time.deltaTime*2.5f;
 			//캐릭터의 애니메이션
-			if(CAni.name !="idle"){		
+			if(!CAni.GetCurrentAnimatorStateInfo(0).IsName("idle")){		
 				CAni.SetTrigger("ruid");
 			}						
 			// After one second of turning, the monster switches to the charge and schedules a new
@@ -165,7 +165,7 @@ public class monster1 : MonoBehaviour {
 		//빨아들이기
 		if (ccFire == 4) {						
 			//캐릭터의 애니메이션
-			if(CAni.name !="run"){
+			if(!CAni.GetCurrentAnimatorStateInfo(0).IsName("run")){
 				CAni.SetTrigger("idru");
 			}		
 			rigidbody.AddForce(transform.forward * Time.deltaTime * 5000);

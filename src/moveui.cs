@@ -12,6 +12,8 @@ public class moveui : MonoBehaviour {
 	void Start () {
 		//처음 위치 지정
 		this.transform.position = new Vector3 (-9, 4, -20);
+		thisPositionX = this.transform.position.x;
+		thisPositionZ = this.transform.position.z;
 
 	}
 	

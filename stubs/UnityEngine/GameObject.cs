@@ -167,14 +167,40 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { lastClip = clip; }
     }
 
+    /// <summary>
+    /// Plays no clips: a trigger moves it at once to the state its transition leads to.
+    /// </summary>
     public class Animator : Component
     {
         /// <summary>
         /// The trigger SetTrigger was last given.
         /// </summary>
         public string lastTrigger;
+        /// <summary>
+        /// The state each trigger leads to, as the scene's controller has it.
+        /// </summary>
+        public readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
+        string state = "";
 
-        public void SetTrigger(string name) { lastTrigger = name; }
+        public void SetTrigger(string name)
+        {
+            lastTrigger = name;
+            if (transitions.ContainsKey(name))
+            {
+                state = transitions[name];
+            }
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string name;
+
+        public AnimatorStateInfo(string name) { this.name = name; }
+
+        public bool IsName(string name) { return this.name == name; }
     }
 
     /// <summary>
