@@ -173,10 +173,6 @@ namespace UnityEngine
     public class Animator : Component
     {
         /// <summary>
-        /// The trigger SetTrigger was last given.
-        /// </summary>
-        public string lastTrigger;
-        /// <summary>
         /// The state each trigger leads to, as the scene's controller has it.
         /// </summary>
         public readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
@@ -184,7 +180,6 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            lastTrigger = name;
             if (transitions.ContainsKey(name))
             {
                 state = transitions[name];
