@@ -141,20 +141,20 @@ public class monster : MonoBehaviour {
 		if(ccFire==2)//==================================================ccFire 리셋위치
 		{
 			// Range(1,4) gives 1 to 3, so a point is always chosen in this frame.
-			int randResetlocationX=Random.Range(1,4);
-			if(randResetlocationX==1)
+			int randResetlocation=Random.Range(1,4);
+			if(randResetlocation==1)
 			{
 				transform.position = resetpo1;
 				ccFire = 3;
 				positiony = transform.position.y;
 			}
-			if(randResetlocationX==2)
+			if(randResetlocation==2)
 			{
 				transform.position = resetpo2;
 				ccFire = 3;
 				positiony = transform.position.y;
 			}
-			if(randResetlocationX==3)
+			if(randResetlocation==3)
 			{
 				transform.position = resetpo3;
 				ccFire = 3;

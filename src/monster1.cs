@@ -130,18 +130,18 @@ public class monster1 : MonoBehaviour {
 		if (ccFire == 2) {
 			// The integer overload excludes the upper bound, so this picks 1, 2 or 3 and exactly
 			// one branch always runs.
-			int lunRan = Random.Range (1, 4); 
-			if(lunRan==1){
+			int randResetlocation = Random.Range (1, 4); 
+			if(randResetlocation==1){
 				transform.position = resetpo1;
 				ccFire=3;
 				positiony=transform.position.y;
 			}
-			if(lunRan==2){
+			if(randResetlocation==2){
 				transform.position = resetpo2;
 				ccFire=3;
 				positiony=transform.position.y;
 			}
-			if(lunRan==3){
+			if(randResetlocation==3){
 				transform.position = resetpo3;
 				ccFire=3;
 				positiony=transform.position.y;
@@ -171,10 +171,10 @@ public class monster1 : MonoBehaviour {
 			rigidbody.AddForce(transform.forward * Time.deltaTime * 5000);
 
 			//빨아들일때 방향전환
-			float nowPol1 = DiveLeft.transform.position.z-transform.position.z;
-			float nowPol2 = DiveLeft.transform.position.x-transform.position.x;
-			float nofPo3 = Mathf.Atan2(nowPol2, nowPol1) * Mathf.Rad2Deg;
-			transform.localRotation = Quaternion.Euler(0,nofPo3,0);
+			float z = DiveLeft.transform.position.z-transform.position.z;
+			float x = DiveLeft.transform.position.x-transform.position.x;
+			float angle = Mathf.Atan2(x, z) * Mathf.Rad2Deg;
+			transform.localRotation = Quaternion.Euler(0,angle,0);
 
 			cenn.transform.position += transform.forward * Time.deltaTime*4;
 			float speed1=1;
@@ -207,6 +207,6 @@ public class monster1 : MonoBehaviour {
 
 	void ccFireRe () {
 		// The int overload returns -1 or 0 here.
-		rightleft= (int)Random.Range (-1, 1);			
+		rightleft= Random.Range (-1, 1);			
 	}
 }
