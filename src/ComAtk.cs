@@ -36,7 +36,7 @@ public class ComAtk : MonoBehaviour {
 		// seconds.
 		if(timerx > loadingTime)
 		{
-			ReSettimer=60;
+			ReSettimer=ReSettime;
 			timerx = -1;
 			ComEnd = true;
 			ComAtkA.SendMessage("levelAtk",1);
