@@ -22,7 +22,7 @@ public class ComAtkA : MonoBehaviour {
 	/// <summary>
 	/// Shared spot where hidden atk objects and opened doors are parked.
 	/// </summary>
-	Vector3 arkresetposion = new Vector3(0,50,0);
+	Vector3 atkResetPosition = new Vector3(0,50,0);
 
 
 
@@ -57,8 +57,8 @@ public class ComAtkA : MonoBehaviour {
 			atkLevel =0;
 			atk0.transform.position = atk0_p;
 			atk00.transform.position = atk00_p;
-			door1.transform.position = arkresetposion;
-			door2.transform.position = arkresetposion;
+			door1.transform.position = atkResetPosition;
+			door2.transform.position = atkResetPosition;
 		}
 		if(atkLevel == 2)
 		{
@@ -81,10 +81,10 @@ public class ComAtkA : MonoBehaviour {
 	/// </summary>
 	void levelAtk(int lv)
 	{
-		atk0.transform.position = arkresetposion;
-		atk00.transform.position = arkresetposion;
-		atkA.transform.position = arkresetposion;
-		atkB.transform.position = arkresetposion;
+		atk0.transform.position = atkResetPosition;
+		atk00.transform.position = atkResetPosition;
+		atkA.transform.position = atkResetPosition;
+		atkB.transform.position = atkResetPosition;
 		atkLevel = lv;
 
 	}
