@@ -77,10 +77,8 @@ public class monster : MonoBehaviour {
 			if(playerSC == 0)
 			{
 				cenn.transform.position += transform.forward * Time.deltaTime * 4;
-				float x = 1.0f;
 				// Scale compounds every frame; at 60 fps each frame multiplies it by about 1.04.
-				x += Time.deltaTime * 2.5f;
-				cenn.transform.localScale = cenn.transform.localScale * x;
+				cenn.transform.localScale = cenn.transform.localScale * (1.0f + Time.deltaTime * 2.5f);
 			}
 
 			if(playerSC == 1)
@@ -191,9 +189,7 @@ public class monster : MonoBehaviour {
 			transform.localRotation = Quaternion.Euler(0,angle,0);
 
 			cenn.transform.position += transform.forward * Time.deltaTime * 4;
-			float xx = 1.0f;
-			xx += Time.deltaTime * 2.5f;
-			cenn.transform.localScale = cenn.transform.localScale * xx;
+			cenn.transform.localScale = cenn.transform.localScale * (1.0f + Time.deltaTime * 2.5f);
 		}
 	
 	

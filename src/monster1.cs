@@ -73,10 +73,8 @@ public class monster1 : MonoBehaviour {
 			//ccfire 0이면서 player한테 부딫혀서 사라짐
 			if(playerSC==0){
 				cenn.transform.position += transform.forward * Time.deltaTime*4;
-				float speed1=1;
-				speed1+=Time.deltaTime*3;
 				// The scale grows by 1 + 3*deltaTime each frame, which is about 1.05 at 60 fps.
-				cenn.transform.localScale = cenn.transform.localScale*speed1;
+				cenn.transform.localScale = cenn.transform.localScale*(1+Time.deltaTime*3);
 			}
 			//ccfire 0이면서 player한테 돌진함.
 			if(playerSC==1){
@@ -177,9 +175,7 @@ public class monster1 : MonoBehaviour {
 			transform.localRotation = Quaternion.Euler(0,angle,0);
 
 			cenn.transform.position += transform.forward * Time.deltaTime*4;
-			float speed1=1;
-			speed1+=Time.deltaTime*3;
-			cenn.transform.localScale = cenn.transform.localScale*speed1;
+			cenn.transform.localScale = cenn.transform.localScale*(1+Time.deltaTime*3);
 		}
 	}
 	
